@@ -64,6 +64,7 @@ class INet
         catch (Exception e)
         {
             sResponse = e.ToString().Trim();
+            tcpClient.Close();
         }
 
         return bSuccess;

@@ -57,8 +57,22 @@ namespace WhoIs
                 return;
             }
             
-            // get all non-option args
-            nonoptions = CmdLine.GetNonOptionArgs(args);
+            // get all non-option args, leaving out the values of /s and /p so that they are not
+            // taken as the domain or the server
+            string[] positional = (string[])args.Clone();
+            bool bValueNext = false;
+            for (int i = 0; i < positional.Length; i++)
+            {
+                string[] arg = { positional[i] };
+                if (CmdLine.OptionExists(arg, "s") || CmdLine.OptionExists(arg, "p"))
+                    bValueNext = true;
+                else if (bValueNext && CmdLine.GetNonOptionArgs(arg).Length > 0)
+                {
+                    positional[i] = "";
+                    bValueNext = false;
+                }
+            }
+            nonoptions = CmdLine.GetNonOptionArgs(positional);
 
             // domain name: by an option or by the first non-option arg (if there is one)
             if (CmdLine.OptionExists(args, "d"))

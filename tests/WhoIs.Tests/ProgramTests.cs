@@ -68,6 +68,9 @@ namespace WhoIs.Tests
 
             Assert.StartsWith("% Whois server stand-in", sOutput);
             Assert.Contains("domain:     example.com", sOutput);
+
+            // the values of /s and /p given before the domain are not taken as the domain
+            Assert.Contains("domain:     example.com", Run("/s", "127.0.0.1", "/p", sPort, "example.com"));
         }
 
         [Fact]
