@@ -29,7 +29,7 @@ class INet
         // the string should end with a CRLF \u000D\u000A
         sDomain += "\r\n";
         // Non-ASCII characters in the query are sent as "?".
-        Byte[] requestData = System.Text.Encoding.ASCII.GetBytes(sDomain.ToCharArray());
+        Byte[] requestData = Encoding.ASCII.GetBytes(sDomain);
 
         try
         {
@@ -39,7 +39,7 @@ class INet
             stream.Write(requestData, 0, sDomain.Length);
 
             // read whois response
-            StreamReader receiveStream = new StreamReader(tcpClient.GetStream(), System.Text.Encoding.ASCII);
+            StreamReader receiveStream = new StreamReader(tcpClient.GetStream(), Encoding.ASCII);
 
             StringBuilder sb = new StringBuilder();
             string sLine = null;
